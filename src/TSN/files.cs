@@ -1,0 +1,820 @@
+using System;
+using System.Text;
+using System.IO;
+using System.Windows.Forms;
+
+namespace EMdasArray
+{
+    public class TSNFiles
+    {
+        public DateTime ini;
+        public DateTime fin;
+        public double[,] datos;
+        public double[] tiempo;
+        public Int64 n_paginas;
+
+        public TSNheader header;
+        public TSNheader header2;
+
+        public BinaryReader fid;
+        public Int64 largo;
+
+        public int hot = 0;
+
+
+
+        public int getinfo(string file)
+        {
+            int header_length = 32;
+            int blength = 3;
+
+            header = new TSNheader();
+            try { 
+                using (BinaryReader fid = new BinaryReader(File.OpenRead(file)))
+                {
+                    FileInfo fi = new FileInfo(file);
+                    Int64 length0 = fi.Length;
+
+
+                    header.leer_header(fid);
+                    double duration = (double)header.n_muestras / (double)header.f_muestreo;
+
+                    Int64 npagesI = length0 / ((Int64)header.n_muestras * (Int64)header.canales * (Int64)blength + (Int64)header_length) - 1;
+                    fid.Close();
+
+                    Int64 time0RAW = (Int64)header.dat.ToFileTime();
+                    Int64 timeFRAW = (Int64)(time0RAW + npagesI * (Int64)header.n_muestras / header.f_muestreo * Math.Pow(10, 7));
+                    ini = DateTime.FromFileTime(time0RAW);
+                    fin = DateTime.FromFileTime(timeFRAW);
+
+
+                    return (+1);
+                }
+            }
+            catch(Exception e)
+            {
+                return (-1);
+            }
+
+
+
+        }
+
+        
+
+        public int copy_TSN(string file, string destino, DateTime inicio, DateTime final)
+        {
+            int header_length = 32;
+            int blength = 3;
+            Int64 time_o;
+
+            byte[] bytepage;
+            header = new TSNheader();
+
+         
+            BinaryReader fid = new BinaryReader(File.OpenRead(file));
+            FileInfo fi2 = new FileInfo(file);
+            Int64 length2 = fi2.Length;
+
+
+            header.leer_header(fid);
+
+            Int64 nP = header.n_muestras;
+            int nC = header.canales;
+            double duration = (double)header.n_muestras / (double)header.f_muestreo;
+
+            Int64 npages2 = length2 / ((Int64)header.n_muestras * (Int64)header.canales * (Int64)blength + (Int64)header_length);
+            Int64 bpage = (Int64)header.n_muestras * (Int64)header.canales * (Int64)blength;
+            fid.Close();
+            bytepage = new byte[bpage];
+
+
+            double[,] datos = new double[nC, header.n_muestras * npages2];
+            double[] tiempo = new double[header.n_muestras * npages2];
+
+            Int64 debugeo=10000000;
+
+            Int64 time0 = inicio.ToFileTime();
+            Int64 timeF = final.ToFileTime();
+
+            DateTime time1 = new DateTime(header.ano + 2000, header.mes, header.dia, header.hor, header.min, header.seg);
+            Int64 time00 = time1.ToFileTime();
+            duration = npages2 * header.n_muestras / header.f_muestreo;
+            double estimatedpages = (Int64)Math.Round((double)(time0 - time00) / debugeo) / header.n_muestras;
+            double frec = header.f_muestreo;
+
+
+
+            fid = new BinaryReader(File.OpenRead(file));
+            BinaryWriter sid = new BinaryWriter(File.Create(destino));
+            header.leer_header(fid);
+            fid.Read(bytepage, 0, (int)bpage);
+
+
+            time_o = inicio.ToFileTime();
+            Int64 sdf = 0;
+
+
+
+       
+            while (header.dat.ToFileTime() < time_o)
+            {
+
+                header.leer_header(fid);
+                fid.Read(bytepage, 0, (int)bpage);
+
+                sdf ++;
+                if (fid.BaseStream.Position >= fid.BaseStream.Length)
+                { return -1; }
+            }
+
+
+            timeF = final.ToFileTime();
+
+            while (header.dat.ToFileTime() <=timeF)
+            {
+
+                
+                header.write(sid);
+                sid.Write(bytepage, 0, (int)bpage);
+
+
+
+                if (fid.BaseStream.Position == fid.BaseStream.Length)
+                { break; }
+
+               
+                header.leer_header(fid);
+                fid.Read(bytepage, 0, (int)bpage);
+
+            }
+
+            fid.Close();
+            sid.Close();
+
+
+            return +1;
+        }
+
+
+        public int copy_substract_TSN(string file0, string file1, string destino, DateTime inicio, DateTime final)
+        {
+            int header_length = 32;
+            int blength = 3;
+            Int64 time_o;
+
+            byte[] bytepage0;
+            byte[] bytepage1;
+
+
+            header = new TSNheader();
+            header2= new TSNheader();
+
+            BinaryReader fid0 = new BinaryReader(File.OpenRead(file0));
+            FileInfo fi2 = new FileInfo(file0);
+            Int64 length2 = fi2.Length;
+
+
+            header.leer_header(fid0);
+
+            Int64 nP = header.n_muestras;
+            int nC = header.canales;
+            double duration = (double)header.n_muestras / (double)header.f_muestreo;
+
+            Int64 npages2 = length2 / ((Int64)header.n_muestras * (Int64)header.canales * (Int64)blength + (Int64)header_length);
+            Int64 bpage = (Int64)header.n_muestras * (Int64)header.canales * (Int64)blength;
+            fid0.Close();
+            bytepage0 = new byte[bpage];
+
+
+            double[,] datos = new double[nC, header.n_muestras * npages2];
+            double[] tiempo = new double[header.n_muestras * npages2];
+
+
+            Int64 debugeo = 10000000;
+
+            Int64 time0 = inicio.ToFileTime();
+            Int64 timeF = final.ToFileTime();
+
+            DateTime time1 = new DateTime(header.ano + 2000, header.mes, header.dia, header.hor, header.min, header.seg);
+            Int64 time00 = time1.ToFileTime();
+            duration = npages2 * header.n_muestras / header.f_muestreo;
+
+
+            Int64 npage_shift = (Int64)((Int64)Math.Round(((double)time0 - (double)time00) / debugeo) / header.n_muestras * header.f_muestreo);
+
+            
+
+            fid = new BinaryReader(File.OpenRead(file0));
+            BinaryWriter sid = new BinaryWriter(File.Create(destino));
+            header.leer_header(fid);
+            fid.Read(bytepage0, 0, (int)bpage);
+
+
+            time_o = inicio.ToFileTime();
+            Int64 sdf = 0;
+
+
+
+            //Discard initial pages
+
+            while (header.dat.ToFileTime() < time_o)
+            {
+
+                header.leer_header(fid);
+                fid.Read(bytepage0, 0, (int)bpage);
+
+                sdf++;
+                if (fid.BaseStream.Position >= fid.BaseStream.Length)
+                { return -1; }
+            }
+
+
+            BinaryReader fid0F = new BinaryReader(File.OpenRead(file1));
+            FileInfo fi21 = new FileInfo(file1);
+            Int64 length21 = fi21.Length;
+
+
+            header2.leer_header(fid0F);
+
+            Int64 nP1 = header2.n_muestras;
+            int nC1 = header2.canales;
+            double duration1 = (double)header2.n_muestras / (double)header2.f_muestreo;
+
+            Int64 npages21 = length21 / ((Int64)header2.n_muestras * (Int64)header2.canales * (Int64)blength + (Int64)header_length);
+            Int64 bpage1 = (Int64)header2.n_muestras * (Int64)header2.canales * (Int64)blength;
+            fid0F.Close();
+            bytepage1 = new byte[bpage1];
+
+
+            double[,] datos2 = new double[nC1, header2.n_muestras * npages21];
+            double[] tiempo2 = new double[header2.n_muestras * npages21];
+
+            time1 = new DateTime(header2.ano + 2000, header2.mes, header2.dia, header2.hor, header2.min, header2.seg);
+            Int64 time0F = time1.ToFileTime();
+            duration1 = npages21 * header2.n_muestras / header2.f_muestreo;
+            double estimatedpages2 = (Int64)Math.Round((double)(time0 - time0F) / debugeo) / header2.n_muestras;
+            double frec2 = header2.f_muestreo;
+
+      
+
+
+
+
+            fid0F = new BinaryReader(File.OpenRead(file1));
+            header2.leer_header(fid0F);
+            fid0F.Read(bytepage1, 0, (int)bpage1);
+
+
+            time_o = inicio.ToFileTime();
+             sdf = 0;
+
+
+
+            //Discard initial pages
+
+            while (header2.dat.ToFileTime() < time_o)
+            {
+
+                header2.leer_header(fid0F);
+                fid0F.Read(bytepage1, 0, (int)bpage1);
+
+                sdf++;
+                if (fid0F.BaseStream.Position >= fid0F.BaseStream.Length)
+                { return -1; }
+            }
+
+
+            timeF = final.ToFileTime();
+
+            byte[] bufferedpage = new byte[bpage];
+            Int64 valu;
+
+
+
+
+            while (header.dat.ToFileTime() <= timeF)
+            {
+
+
+
+                header.write(sid);
+
+                valu = 0;
+
+
+       
+
+                byte[] temparry = new byte[4];
+               
+                sdf = 0;
+
+                for (sdf = 0; sdf < bpage / 3; sdf++)
+                {
+                    temparry[1] = bytepage0[valu];
+                    temparry[2] = bytepage0[valu+1];
+                    temparry[3] = bytepage0[valu+2];
+                    temparry[0] = 0x00;
+                    int valuetemparray = System.BitConverter.ToInt32(temparry, 0);
+
+                    temparry[1] = bytepage1[valu];
+                    temparry[2] = bytepage1[valu + 1];
+                    temparry[3] = bytepage1[valu + 2];
+                    temparry[0] = 0x00;
+
+                    temparry = System.BitConverter.GetBytes(System.BitConverter.ToInt32(temparry, 0)-valuetemparray);
+
+
+
+                    bufferedpage[valu] = temparry[1];
+                    bufferedpage[1 + valu] = temparry[2];
+                    bufferedpage[2 + valu] = temparry[3];
+
+                    valu = valu + 3;
+
+
+                }
+
+
+                sid.Write(bufferedpage, 0, (int)bpage);
+
+
+                if (fid.BaseStream.Position == fid.BaseStream.Length)
+                { break; }
+
+
+                header.leer_header(fid);
+                fid.Read(bytepage0, 0, (int)bpage);
+
+                fid0F.Read(bytepage1, 0, (int)bpage);
+
+            }
+
+
+
+
+            fid.Close();
+            fid0F.Close();
+            sid.Close();
+
+
+            return +1;
+        }
+
+
+
+        public int copy_substract_Nodes(string file0, string file1, string destino, DateTime inicio, DateTime final)
+        {
+            int header_length = 32;
+            int blength = 3;
+            Int64 time_o;
+
+            byte[] bytepage0;
+            byte[] bytepage1;
+
+
+            header = new TSNheader();
+            header2 = new TSNheader();
+
+            BinaryReader fid0 = new BinaryReader(File.OpenRead(file0));
+            FileInfo fi2 = new FileInfo(file0);
+            Int64 length2 = fi2.Length;
+
+
+            header.leer_header(fid0);
+
+            Int64 nP = header.n_muestras;
+            int nC = header.canales;
+            double duration = (double)header.n_muestras / (double)header.f_muestreo;
+
+            Int64 npages2 = length2 / ((Int64)header.n_muestras * (Int64)header.canales * (Int64)blength + (Int64)header_length);
+            Int64 bpage = (Int64)header.n_muestras * (Int64)header.canales * (Int64)blength;
+            fid0.Close();
+            bytepage0 = new byte[bpage];
+
+
+            double[,] datos = new double[nC, header.n_muestras * npages2];
+            double[] tiempo = new double[header.n_muestras * npages2];
+
+
+            Int64 debugeo = 10000000;
+
+            Int64 time0 = inicio.ToFileTime();
+            Int64 timeF = final.ToFileTime();
+
+            DateTime time1 = new DateTime(header.ano + 2000, header.mes, header.dia, header.hor, header.min, header.seg);
+            Int64 time00 = time1.ToFileTime();
+            duration = npages2 * header.n_muestras / header.f_muestreo;
+
+
+            Int64 npage_shift = (Int64)((Int64)Math.Round(((double)time0 - (double)time00) / debugeo) / header.n_muestras * header.f_muestreo);
+
+
+
+            fid = new BinaryReader(File.OpenRead(file0));
+            BinaryWriter sid = new BinaryWriter(File.Create(destino));
+            header.leer_header(fid);
+            fid.Read(bytepage0, 0, (int)bpage);
+
+
+            time_o = inicio.ToFileTime();
+            Int64 sdf = 0;
+
+
+
+            //Discard initial pages
+
+            while (header.dat.ToFileTime() < time_o)
+            {
+
+                header.leer_header(fid);
+                fid.Read(bytepage0, 0, (int)bpage);
+
+                sdf++;
+                if (fid.BaseStream.Position >= fid.BaseStream.Length)
+                { return -1; }
+            }
+
+
+            BinaryReader fid0F = new BinaryReader(File.OpenRead(file1));
+            FileInfo fi21 = new FileInfo(file1);
+            Int64 length21 = fi21.Length;
+
+
+            header2.leer_header(fid0F);
+
+            Int64 nP1 = header2.n_muestras;
+            int nC1 = header2.canales;
+            double duration1 = (double)header2.n_muestras / (double)header2.f_muestreo;
+
+            Int64 npages21 = length21 / ((Int64)header2.n_muestras * (Int64)header2.canales * (Int64)blength + (Int64)header_length);
+            Int64 bpage1 = (Int64)header2.n_muestras * (Int64)header2.canales * (Int64)blength;
+            fid0F.Close();
+            bytepage1 = new byte[bpage1];
+
+
+            double[,] datos2 = new double[nC1, header2.n_muestras * npages21];
+            double[] tiempo2 = new double[header2.n_muestras * npages21];
+
+            time1 = new DateTime(header2.ano + 2000, header2.mes, header2.dia, header2.hor, header2.min, header2.seg);
+            Int64 time0F = time1.ToFileTime();
+            duration1 = npages21 * header2.n_muestras / header2.f_muestreo;
+            double estimatedpages2 = (Int64)Math.Round((double)(time0 - time0F) / debugeo) / header2.n_muestras;
+            double frec2 = header2.f_muestreo;
+
+
+
+
+
+            fid0F = new BinaryReader(File.OpenRead(file1));
+            header2.leer_header(fid0F);
+            fid0F.Read(bytepage1, 0, (int)bpage1);
+
+
+            time_o = inicio.ToFileTime();
+            sdf = 0;
+
+
+
+            //Discard initial pages
+
+            while (header2.dat.ToFileTime() < time_o)
+            {
+
+                header2.leer_header(fid0F);
+                fid0F.Read(bytepage1, 0, (int)bpage1);
+
+                sdf++;
+                if (fid0F.BaseStream.Position >= fid0F.BaseStream.Length)
+                { return -1; }
+            }
+
+
+            timeF = final.ToFileTime();
+
+            byte[] bufferedpage = new byte[bpage];
+            Int64 valu;
+
+
+
+
+            while (header.dat.ToFileTime() <= timeF)
+            {
+
+
+
+                header.write(sid);
+
+                valu = 0;
+
+
+
+                byte[] temparry = new byte[4];
+
+                sdf = 0;
+
+                for (sdf = 0; sdf < bpage / 3; sdf++)
+                {
+                    temparry[1] = bytepage0[valu];
+                    temparry[2] = bytepage0[valu + 1];
+                    temparry[3] = bytepage0[valu + 2];
+                    temparry[0] = 0x00;
+                    int valuetemparray = System.BitConverter.ToInt32(temparry, 0);
+
+                    temparry[1] = bytepage1[valu];
+                    temparry[2] = bytepage1[valu + 1];
+                    temparry[3] = bytepage1[valu + 2];
+                    temparry[0] = 0x00;
+
+                    temparry = System.BitConverter.GetBytes(System.BitConverter.ToInt32(temparry, 0) - valuetemparray);
+
+
+
+                    bufferedpage[valu] = temparry[1];
+                    bufferedpage[1 + valu] = temparry[2];
+                    bufferedpage[2 + valu] = temparry[3];
+
+                    valu = valu + 3;
+
+
+                }
+
+
+                sid.Write(bufferedpage, 0, (int)bpage);
+
+
+                if (fid.BaseStream.Position == fid.BaseStream.Length)
+                { break; }
+
+
+                header.leer_header(fid);
+                fid.Read(bytepage0, 0, (int)bpage);
+
+                fid0F.Read(bytepage1, 0, (int)bpage);
+
+            }
+
+
+
+
+            fid.Close();
+            fid0F.Close();
+            sid.Close();
+
+
+            return +1;
+        }
+
+
+
+
+        public int open_TSN_all_page(string file, DateTime inicio, DateTime final)
+        {
+
+            int header_length = 32;
+            int blength = 3;
+
+            header = new TSNheader();
+            BinaryReader fid;
+
+            byte[] bytepage;
+
+            byte[] bytepartial = new byte[4];
+
+
+            FileInfo fi1 = new FileInfo(file);
+
+
+            Form4 progreso = new Form4();
+
+
+            Int64 debugeo = 10000000;
+
+            Int64 time0 = inicio.ToFileTime();
+            Int64 timeF = final.ToFileTime();
+
+            Int64 nP, length0, bpage;
+            int nC;
+
+
+            length0 = fi1.Length;
+
+            fid = new BinaryReader(File.OpenRead(file));
+            header.leer_header(fid);
+            nP = header.n_muestras;
+            nC = header.canales;
+            double duration = (double)header.n_muestras / (double)header.f_muestreo;
+
+            Int64 npages0 = length0 / ((Int64)header.n_muestras * (Int64)header.canales * (Int64)blength + (Int64)header_length);
+            Int64 max16 = 16777216;
+
+
+            DateTime time1 = new DateTime(header.ano + 2000, header.mes, header.dia, header.hor, header.min, header.seg);
+            Int64 time00 = time1.ToFileTime();
+            duration = npages0 * header.n_muestras / header.f_muestreo;
+            double estimatedpages = (Int64)Math.Round((double)(time0 - time00) / debugeo) / header.n_muestras;
+            double frec = header.f_muestreo;
+
+
+
+
+
+            bpage = (Int64)header.n_muestras * (Int64)header.canales * (Int64)blength;
+            bytepage = new byte[bpage];
+
+
+
+             time0 = inicio.ToFileTime();
+             timeF = final.ToFileTime();
+
+
+            Int64 n_paginas = (timeF - time0) / debugeo;
+            
+
+
+            this.datos = new double[header.canales, header.n_muestras * (n_paginas + 1)];
+            this.tiempo = new double[header.n_muestras * (n_paginas + 1)];
+
+            fid.Close();
+            fid = new BinaryReader(File.OpenRead(file));
+
+            header.leer_header(fid);
+
+
+            fid.Read(bytepage, 0, (int)bpage);
+
+
+            double coord = 1.0 / header.f_muestreo;
+            double tiempocoord = Math.Round((double)time0 / (double)debugeo);
+
+
+
+            Int64 pager = 0;
+
+            progreso.Show();
+
+
+
+            while (header.dat.ToFileTime() < time0)
+            {
+
+
+                header.leer_header(fid);
+                fid.Read(bytepage, 0, (int)bpage);
+
+                pager++;
+
+                if (fid.BaseStream.Position >= fid.BaseStream.Length)
+                { return -1; }
+            }
+            Int64 clear = 0;
+            Console.WriteLine(clear.ToString());
+            while (header.dat.ToFileTime() <= timeF)
+            {
+                progreso.setProgress((double)clear / (double)(header.n_muestras * (n_paginas + 1)));
+
+                Int64 muestraG = 0;
+
+                for (Int64 ss = 0; ss < nP; ss++)
+                { 
+                    
+                    pager = 0;
+
+                    for (pager = 0; pager < nC; pager++)
+                    {
+                        bytepartial[3] = 0;
+                        bytepartial[0] = bytepage[muestraG];
+                        muestraG = muestraG + 1;
+                        bytepartial[1] = bytepage[muestraG];
+                        muestraG = muestraG + 1;
+                        bytepartial[2] = bytepage[muestraG];
+                        muestraG = muestraG + 1;
+
+                        if (bytepartial[2] >= 128)
+                        {
+                            datos[pager, clear] = (double)((Int64)(-max16) + (Int64)BitConverter.ToInt32(bytepartial, 0));
+                        }
+                        else
+                        {
+                            datos[pager, clear] = (double)(Int64)(BitConverter.ToInt32(bytepartial, 0));
+                        }
+
+
+                    }
+                    if (clear > 0)
+                    { tiempo[clear] = tiempo[clear - 1] + coord; }
+                    else
+                    { tiempo[clear] = tiempocoord; }
+
+                    clear++;
+
+
+
+                }
+
+
+
+
+                if (fid.BaseStream.Position == fid.BaseStream.Length)
+                { break; }
+
+
+                header.leer_header(fid);
+                fid.Read(bytepage, 0, (int)bpage);
+
+
+            }
+
+            Console.WriteLine(clear.ToString());
+
+            progreso.Close();
+
+            fid.Close();
+            return +1;
+        }
+
+    }
+
+
+
+    public class TSNheader
+    {
+        public byte[] Buff;
+        public int seg;
+        public int min;
+        public int hor;
+        public int dia;
+        public int mes;
+        public int ano;
+        public DateTime dat;
+
+        public int serie;
+        public Int64 n_muestras;
+        public int canales;
+        public int TG;
+        public int ST;
+        public int SA;
+        public int Flag;
+        public int BY;
+        public double f_muestreo;
+        public int CK;
+        public int TE;
+
+        public int header_length = 32;
+
+     
+
+        public TSNheader()
+        {
+            Buff = new byte[header_length];
+
+        }
+
+        public void write(BinaryWriter fid)
+        {
+
+            fid.Write(Buff, 0, header_length);
+
+
+        }
+
+
+        public void leer_header(BinaryReader fid)
+        {
+
+            fid.Read(Buff, 0, header_length);
+            arr2header(Buff);
+
+
+        }
+
+        void arr2header(byte[] arr)
+        {
+            seg = (int)arr[0];
+            min = (int)arr[1];
+            hor = (int)arr[2];
+            dia = (int)arr[3];
+            mes = (int)arr[4];
+            ano = (int)arr[5];
+            dat = new DateTime(ano + 2000, mes, dia, hor, min, seg);
+
+
+            serie = (int)(Int64)arr[8] + (int)(Int64)arr[9] * 256;
+            n_muestras = (Int64)arr[10] + (Int64)arr[11] * 256;
+
+            canales = (int)arr[12];
+            TG = (int)arr[13];
+            ST = (int)arr[14];
+            SA = (int)arr[15];
+            Flag = (int)arr[16];
+            BY = (int)arr[17];
+            f_muestreo = (double)arr[18] + (double)arr[20] * 256;
+            CK = (int)arr[21];
+            TE = (int)arr[22] + (int)arr[23] * 256 + (int)arr[24] * 256 * 256;
+
+        }
+
+
+    }
+
+}

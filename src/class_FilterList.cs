@@ -1,0 +1,5 @@
+public class FilterList
+{
+    public objFilter[] filters;
+    public long index;
+}
