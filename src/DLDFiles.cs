@@ -389,6 +389,7 @@ namespace EMdasArray
                 }
                 r += n;
                 if (header.dat.ToFileTime() >= mtf) break;
+                if (fid.BaseStream.Position == fid.BaseStream.Length) break;
                 fid.Read(Bufferd, 0, (int)astrillocs);
                 header.leer_header2(fid);
 

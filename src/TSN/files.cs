@@ -346,6 +346,7 @@ namespace EMdasArray
                 header.leer_header(fid);
                 fid.Read(bytepage0, 0, (int)bpage);
 
+                header2.leer_header(fid0F);
                 fid0F.Read(bytepage1, 0, (int)bpage);
 
             }
@@ -550,6 +551,7 @@ namespace EMdasArray
                 header.leer_header(fid);
                 fid.Read(bytepage0, 0, (int)bpage);
 
+                header2.leer_header(fid0F);
                 fid0F.Read(bytepage1, 0, (int)bpage);
 
             }
@@ -808,7 +810,7 @@ namespace EMdasArray
             SA = (int)arr[15];
             Flag = (int)arr[16];
             BY = (int)arr[17];
-            f_muestreo = (double)arr[18] + (double)arr[20] * 256;
+            f_muestreo = (double)arr[18] + (double)arr[19] * 256;
             CK = (int)arr[21];
             TE = (int)arr[22] + (int)arr[23] * 256 + (int)arr[24] * 256 * 256;
 

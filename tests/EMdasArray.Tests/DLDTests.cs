@@ -24,5 +24,41 @@ namespace EMdasArray.Tests
             Assert.Equal(t0.AddSeconds(3), dld.fin);
             Assert.Equal(123456789, dld.header.serie);
         }
+
+        [Fact]
+        public void Copy_Node_se_lee_como_TSN_con_su_frecuencia()
+        {
+            string file = Archivos.DLD("convertir.dld", t0, 6, Muestra);
+            string destino = Archivos.Ruta("nodo.ts3");
+
+            Assert.Equal(1, new DLDFiles().Copy_Node(file, destino, t0.AddSeconds(2), t0.AddSeconds(4)));
+            TSNFiles tsn = new TSNFiles();
+            Assert.Equal(1, tsn.getinfo(destino));
+            Assert.Equal(1000, tsn.header.f_muestreo);
+            Assert.Equal(t0.AddSeconds(2), tsn.ini);
+            Assert.Equal(t0.AddSeconds(3), tsn.fin);
+
+            Assert.Equal(1, tsn.open_TSN_all_page(destino, t0.AddSeconds(2), t0.AddSeconds(3)));
+            for (int k = 0; k < 2000; k++)
+                Assert.Equal(Muestra(2 + k / 1000, k % 1000), tsn.datos[0, k]);
+        }
+
+        [Fact]
+        public void Open_DLD_all_page_en_la_ventana_de_getinfo_lee_todos_los_bloques()
+        {
+            string file = Archivos.DLD("ver.dld", t0, 6, Muestra);
+            DLDFiles dld = new DLDFiles();
+            dld.getinfo(file);
+
+            Task<int> lectura = Task.Run(() => dld.Open_DLD_all_page(file, dld.ini, dld.fin));
+            Assert.True(lectura.Wait(20000), "Open_DLD_all_page no termina");
+            Assert.Equal(1, lectura.Result);
+
+            TSNFiles x = dld.getX();
+            Assert.Equal(1, x.datos.GetLength(0));
+            Assert.Equal(6000, x.datos.GetLength(1));
+            for (int k = 0; k < 6000; k++)
+                Assert.Equal(Muestra(k / 1000, k % 1000), x.datos[0, k]);
+        }
     }
 }

@@ -53,5 +53,24 @@ namespace EMdasArray.Tests
             File.WriteAllLines(file, new[] { Estacion("tx", 100, 1), Estacion("rem", 200, 2), Linea("e1", "e1.TS3", 301, 3, 1) });
             Assert.Equal(-1, new objShot().abrirShot(file));
         }
+
+        [Fact]
+        public void shot3D_guarda_serie2_y_canal2()
+        {
+            string file = Archivos.Ruta("array.stn");
+            string estacion3D = Linea("e1", "e1.TS3", 301, 3, 1, 2, 0, 10, 0, 0, 0, 1, 0.5,
+                5, 6, "calHy", "ff", "fs", "fi", "fm", "fr", 1, 0.5, 0, "e1b", "e1b.TS3", 401, 7);
+            File.WriteAllLines(file, new[] { Estacion("tx", 100, 1), Estacion("rem", 200, 2), estacion3D });
+            objShot shot = new objShot();
+
+            Assert.Equal(1, shot.abrirShot3D(file));
+            string guardado = Archivos.Ruta("array_guardado.stn");
+            shot.escribirShot3D(guardado);
+
+            string[] campos = Campos(File.ReadAllLines(guardado)[2]);
+            Assert.Equal("401", campos[15]);
+            Assert.Equal("7", campos[18]);
+            Assert.Equal(new[] { "e1b", "e1b.TS3", "401", "7" }, new[] { campos[26], campos[27], campos[28], campos[29] });
+        }
     }
 }

@@ -43,5 +43,37 @@ namespace EMdasArray.Tests
 
             Assert.Equal(-1, tsn.copy_TSN(file, Archivos.Ruta("fuera.ts3"), t0.AddSeconds(10), t0.AddSeconds(12)));
         }
+
+        [Fact]
+        public void getinfo_lee_la_frecuencia_de_los_bytes_18_y_19()
+        {
+            string file = Archivos.TSN("info.ts3", t0, 5, 1000, 1, Muestra);
+            TSNFiles tsn = new TSNFiles();
+
+            Assert.Equal(1, tsn.getinfo(file));
+            Assert.Equal(1000, tsn.header.f_muestreo);
+            Assert.Equal(t0, tsn.ini);
+            Assert.Equal(t0.AddSeconds(4), tsn.fin);
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void la_resta_da_file1_menos_file0_en_cada_pagina(bool nodos)
+        {
+            Func<int, int, int, int> muestra1 = (p, m, c) => 5 * Muestra(p, m, c) - 3000;
+            string file0 = Archivos.TSN("resta0.ts3", t0, 3, 4, 2, Muestra);
+            string file1 = Archivos.TSN("resta1.ts3", t0, 3, 4, 2, muestra1);
+            string destino = Archivos.Ruta("resta.ts3");
+            TSNFiles tsn = new TSNFiles();
+
+            int r = nodos ? tsn.copy_substract_Nodes(file0, file1, destino, t0, t0.AddSeconds(2))
+                          : tsn.copy_substract_TSN(file0, file1, destino, t0, t0.AddSeconds(2));
+            Assert.Equal(1, r);
+            Assert.Equal(1, tsn.open_TSN_all_page(destino, t0, t0.AddSeconds(2)));
+            for (int k = 0; k < 12; k++)
+                for (int c = 0; c < 2; c++)
+                    Assert.Equal(muestra1(k / 4, k % 4, c) - Muestra(k / 4, k % 4, c), tsn.datos[c, k]);
+        }
     }
 }

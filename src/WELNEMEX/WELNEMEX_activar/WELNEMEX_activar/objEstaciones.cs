@@ -65,6 +65,8 @@ namespace EMdasArray
             file2 = M.file2;
             serie = M.serie;
             canal = M.canal;
+            serie2 = M.serie2;
+            canal2 = M.canal2;
             Yr1 = M.Yr1;
             ganancia = M.ganancia;
             Xr1 = M.Xr1;
