@@ -121,13 +121,15 @@ namespace EMdasArray
             byte[] Buffer = new byte[hsize];
             byte[] Buffer2 = new byte[h2size];
             int n = 0;
+            long fm = get_fm(file);
             using (BinaryReader fid = new BinaryReader(File.OpenRead(file)))
             {
                 FileInfo fi = new FileInfo(file);
                 long n_bytes = fi.Length;
                 int n_records = (int)(n_bytes - hsize);
-                NodeHeader header = new NodeHeader();
+                header = new NodeHeader();
                 header.leer_header(fid);
+                header.f_muestreo = fm;
                 long datestart = header.dat.ToFileTime();
                 long dateend = header.dat2.ToFileTime();
                 ini = DateTime.FromFileTime(datestart);
@@ -136,13 +138,13 @@ namespace EMdasArray
 
                 long n_pages = (n_bytes - hsize) / (nbytes * NL + h2size);
                 n_paginas = n_pages;
-                datos = new double[nbytes * NL * n_pages];
-                tiempo = new double[nbytes * NL * n_pages];
+                datos = new double[NL * n_pages];
+                tiempo = new double[NL * n_pages];
                 largo = NL * n_pages;
                 byte[] page = fid.ReadBytes(NL * nbytes);
                 int pl = page.Length;
                 double tii = ini.ToFileTime() / 10000000;
-                double ts = 1 / header.f_muestreo;
+                double ts = 1.0 / header.f_muestreo;
                 int np0 = 0;
                 int paq;
                 int n2 = 0;
@@ -162,9 +164,10 @@ namespace EMdasArray
                         np0 += 3;
                     }
                     n += NL;
-                    if (paq > 0)
+                    if (paq < n_pages - 1)
                     {
                         fid.Read(Buffer2, 0, Buffer2.Length);
+                        page = fid.ReadBytes(NL * nbytes);
                     }
                 }
                 return 1 ;          
@@ -232,6 +235,8 @@ namespace EMdasArray
             long npac = 0;
             if (header.dat.ToFileTime() > mtg)
             {
+                fid.Close();
+                wid.Close();
                 return -1;
             }
             while (header.dat.ToFileTime() < mtg)
@@ -242,6 +247,8 @@ namespace EMdasArray
                 npac += 1;
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
                 {
+                    fid.Close();
+                    wid.Close();
                     return -1;
                 }
             }
@@ -356,6 +363,7 @@ namespace EMdasArray
                 npac += 1;
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
                 {
+                    fid.Close();
                     return -1;
                 }
             }

@@ -69,7 +69,7 @@ namespace EMdasArray
             byte[] by = BitConverter.GetBytes(serie);
             arr[8] = by[0];
             arr[9] = by[1];
-            if (by.Length > 2)
+            if (serie > 65535)
             {
                 arr[8] = 0;
                 arr[9] = 0;

@@ -125,7 +125,7 @@ namespace EMdasArray
 
                 sdf ++;
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
-                { return -1; }
+                { fid.Close(); sid.Close(); return -1; }
             }
 
 
@@ -226,7 +226,7 @@ namespace EMdasArray
 
                 sdf++;
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
-                { return -1; }
+                { fid.Close(); sid.Close(); return -1; }
             }
 
 
@@ -281,7 +281,7 @@ namespace EMdasArray
 
                 sdf++;
                 if (fid0F.BaseStream.Position >= fid0F.BaseStream.Length)
-                { return -1; }
+                { fid.Close(); fid0F.Close(); sid.Close(); return -1; }
             }
 
 
@@ -339,7 +339,7 @@ namespace EMdasArray
                 sid.Write(bufferedpage, 0, (int)bpage);
 
 
-                if (fid.BaseStream.Position == fid.BaseStream.Length)
+                if (fid.BaseStream.Position == fid.BaseStream.Length || fid0F.BaseStream.Position == fid0F.BaseStream.Length)
                 { break; }
 
 
@@ -433,7 +433,7 @@ namespace EMdasArray
 
                 sdf++;
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
-                { return -1; }
+                { fid.Close(); sid.Close(); return -1; }
             }
 
 
@@ -487,7 +487,7 @@ namespace EMdasArray
 
                 sdf++;
                 if (fid0F.BaseStream.Position >= fid0F.BaseStream.Length)
-                { return -1; }
+                { fid.Close(); fid0F.Close(); sid.Close(); return -1; }
             }
 
 
@@ -544,7 +544,7 @@ namespace EMdasArray
                 sid.Write(bufferedpage, 0, (int)bpage);
 
 
-                if (fid.BaseStream.Position == fid.BaseStream.Length)
+                if (fid.BaseStream.Position == fid.BaseStream.Length || fid0F.BaseStream.Position == fid0F.BaseStream.Length)
                 { break; }
 
 
@@ -667,7 +667,7 @@ namespace EMdasArray
                 pager++;
 
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
-                { return -1; }
+                { progreso.Close(); fid.Close(); return -1; }
             }
             Int64 clear = 0;
             Console.WriteLine(clear.ToString());

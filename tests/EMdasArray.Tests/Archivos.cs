@@ -54,13 +54,13 @@ namespace EMdasArray.Tests
         }
 
         //Bloques de 1000 muestras, cada uno seguido de su encabezado de 72 bytes, a 1000 muestras por segundo
-        public static string DLD(string nombre, DateTime t0, int bloques, Func<int, int, int> muestra)
+        public static string DLD(string nombre, DateTime t0, int bloques, Func<int, int, int> muestra, string serie = "123456789")
         {
             string ruta = Ruta(nombre);
             using (FileStream s = File.Create(ruta))
             {
                 byte[] h = Encoding.ASCII.GetBytes(new string(' ', 512));
-                Poner(h, 32, "123456789");
+                Poner(h, 32, serie);
                 Poner(h, 144, t0.ToString("HHmmss")); Poner(h, 160, t0.ToString("yyyyMMdd"));
                 DateTime tf = t0.AddSeconds(bloques);
                 Poner(h, 176, tf.ToString("HHmmss")); Poner(h, 192, tf.ToString("yyyyMMdd"));

@@ -26,6 +26,11 @@ namespace EMdasArray.Tests
                 Assert.Equal(Muestra(1 + k / 4, k % 4, 0), tsn.datos[0, k]);
                 Assert.Equal(Muestra(1 + k / 4, k % 4, 1), tsn.datos[1, k]);
             }
+
+            //Ventana después del final: regresa -1, cierra el avance y el registro
+            Assert.Equal(-1, tsn.open_TSN_all_page(file, t0.AddSeconds(10), t0.AddSeconds(12)));
+            Assert.Empty(System.Windows.Forms.Application.OpenForms);
+            System.IO.File.Open(file, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None).Close();
         }
 
         [Fact]
@@ -41,7 +46,9 @@ namespace EMdasArray.Tests
             Assert.Equal(t0.AddSeconds(1), tsn.ini);
             Assert.Equal(t0.AddSeconds(2), tsn.fin);
 
+            //Ventana después del final: regresa -1 y deja libre el destino para el siguiente intento
             Assert.Equal(-1, tsn.copy_TSN(file, Archivos.Ruta("fuera.ts3"), t0.AddSeconds(10), t0.AddSeconds(12)));
+            Assert.Equal(1, tsn.copy_TSN(file, Archivos.Ruta("fuera.ts3"), t0.AddSeconds(1), t0.AddSeconds(2)));
         }
 
         [Fact]
@@ -74,6 +81,26 @@ namespace EMdasArray.Tests
             for (int k = 0; k < 12; k++)
                 for (int c = 0; c < 2; c++)
                     Assert.Equal(muestra1(k / 4, k % 4, c) - Muestra(k / 4, k % 4, c), tsn.datos[c, k]);
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void la_resta_termina_donde_termina_el_registro_mas_corto(bool nodos)
+        {
+            string file0 = Archivos.TSN("largo0.ts3", t0, 5, 4, 2, Muestra);
+            string file1 = Archivos.TSN("corto1.ts3", t0, 3, 4, 2, Muestra);
+            string destino = Archivos.Ruta("resta_corta.ts3");
+            TSNFiles tsn = new TSNFiles();
+            Func<DateTime, DateTime, int> restar = (inicio, final) => nodos ? tsn.copy_substract_Nodes(file0, file1, destino, inicio, final)
+                                                                            : tsn.copy_substract_TSN(file0, file1, destino, inicio, final);
+
+            //Ventanas después del final de file0 y de file1: regresa -1 y deja libre el destino
+            Assert.Equal(-1, restar(t0.AddSeconds(10), t0.AddSeconds(12)));
+            Assert.Equal(-1, restar(t0.AddSeconds(3), t0.AddSeconds(4)));
+            Assert.Equal(1, restar(t0, t0.AddSeconds(4)));
+            Assert.Equal(1, tsn.getinfo(destino));
+            Assert.Equal(t0.AddSeconds(2), tsn.fin);
         }
     }
 }

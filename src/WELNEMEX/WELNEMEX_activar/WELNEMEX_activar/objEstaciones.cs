@@ -168,6 +168,7 @@ namespace EMdasArray
             res = 0;
             carg = 0;
             corte = 0;
+            cuenta += 3;//salta res, carg y corte
             fileFiltrada = campos[++cuenta];
             fileStackeada = campos[++cuenta];
 
@@ -233,6 +234,7 @@ namespace EMdasArray
             res = 0;
             carg = 0;
             corte = 0;
+            cuenta += 3;//salta res, carg y corte
             fileFiltrada = campos[++cuenta];
             fileStackeada = campos[++cuenta];
          //Los campos en caso de nuevo formato sacan de obj Est 21 esta inicializado el ++cuenta
@@ -313,6 +315,7 @@ namespace EMdasArray
             res = 0;
             carg = 0;
             corte = 0;
+            cuenta += 3;//salta res, carg y corte
             fileFiltrada = campos[++cuenta];
             fileStackeada = campos[++cuenta];
 
@@ -338,9 +341,9 @@ namespace EMdasArray
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", Xt2) + delim;
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", frecuencia) + delim;
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", corriente) + delim;
-            if (Yt1 != 1) {//si esta inicializado (campo electrico)
-                linea = linea + Yt1 + delim;
-                linea = linea + Yt2 + delim;
+            if (Yt1 != 0) {//si esta inicializado (campo electrico)
+                linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", Yt1) + delim;
+                linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", Yt2) + delim;
             }
             else { //sino, cargo normal
                 linea = linea + calibracion + delim;
@@ -379,7 +382,7 @@ namespace EMdasArray
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", corriente) + delim;
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", Yt1) + delim;
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", Yt2) + delim;
-            linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", serie2) + delim;
+            linea = linea + calibracionHy + delim;
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", res) + delim;
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", carg) + delim;
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", canal2) + delim;
@@ -390,6 +393,7 @@ namespace EMdasArray
             linea = linea + fileRuidoTelurico + delim;
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", QC) + delim;
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.0}", SP) + delim;
+            linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", V) + delim;
             linea = linea + filename2 + delim + file2 + delim;
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", serie2) + delim;
             linea += string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", canal2);
@@ -446,6 +450,7 @@ namespace EMdasArray
             res = 0;
             carg = 0;
             corte = 0;
+            cuenta += 3;//salta res, carg y canal2
             fileFiltrada = campos[++cuenta];
             fileStackeada = campos[++cuenta];
 
@@ -505,8 +510,8 @@ namespace EMdasArray
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", frecuencia) + delim;
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", corriente) + delim;
             if (Yt1 != 0) {//si esta inicializado (campo electrico)
-                linea = linea + Yt1 + delim;
-                linea = linea + Yt2 + delim;
+                linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", Yt1) + delim;
+                linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", Yt2) + delim;
             }
             else { //sino, cargo normal
                 linea = linea + calibracion + delim;
@@ -540,8 +545,8 @@ namespace EMdasArray
             linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", corriente) + delim;
             if (Yt1 != 0)
             {//si esta inicializado (campo electrico)
-                linea = linea + Yt1 + delim;
-                linea = linea + Yt2 + delim;
+                linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", Yt1) + delim;
+                linea = linea + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", Yt2) + delim;
             }
             else
             { //sino, cargo normal
