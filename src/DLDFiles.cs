@@ -95,15 +95,10 @@ namespace EMdasArray
 
         public int getinfo(string file)
         {
-            byte[] Buffer = new byte[hsize];
-            byte[] Buffer2 = new byte[h2size];
             try
             {
                 using (BinaryReader fid = new BinaryReader(File.OpenRead(file)))
                 {
-                    FileInfo fi = new FileInfo(file);
-                    long n_bytes = fi.Length;
-                    int n_records = (int)(n_bytes - hsize);
                     header = new NodeHeader();
                     header.leer_header(fid);
                     long datestart = header.dat.ToFileTime();
@@ -118,7 +113,6 @@ namespace EMdasArray
 
         public int open_DLD_all(string file)
         {
-            byte[] Buffer = new byte[hsize];
             byte[] Buffer2 = new byte[h2size];
             int n = 0;
             long fm = get_fm(file);
@@ -126,7 +120,6 @@ namespace EMdasArray
             {
                 FileInfo fi = new FileInfo(file);
                 long n_bytes = fi.Length;
-                int n_records = (int)(n_bytes - hsize);
                 header = new NodeHeader();
                 header.leer_header(fid);
                 header.f_muestreo = fm;
@@ -142,7 +135,6 @@ namespace EMdasArray
                 tiempo = new double[NL * n_pages];
                 largo = NL * n_pages;
                 byte[] page = fid.ReadBytes(NL * nbytes);
-                int pl = page.Length;
                 double tii = ini.ToFileTime() / 10000000;
                 double ts = 1.0 / header.f_muestreo;
                 int np0 = 0;
@@ -180,8 +172,6 @@ namespace EMdasArray
             int nbytes = 3;
             header = new NodeHeader();
             BinaryReader fid = new BinaryReader(File.OpenRead(file));
-            FileInfo fi = new FileInfo(file);
-            long n_bytes = fi.Length;
             header.leer_header(fid);
             long nm = header.n_muestras;
             int canal = 1;
@@ -232,7 +222,6 @@ namespace EMdasArray
             header.leer_header2(fid);
 
             long mtg = inicio.ToFileTime();
-            long npac = 0;
             if (header.dat.ToFileTime() > mtg)
             {
                 fid.Close();
@@ -244,7 +233,6 @@ namespace EMdasArray
                 Bufferd.CopyTo(Bufferd2, 0);
                 fid.Read(Bufferd, 0, (int)tam_mm);
                 header.leer_header2(fid);
-                npac += 1;
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
                 {
                     fid.Close();
@@ -258,7 +246,6 @@ namespace EMdasArray
 
             DateTime tf = final;
             long mtf = tf.ToFileTime();
-            long difpage=0;
             while (header.dat.ToFileTime() < mtf)
             {      
                 tsn_header.seg = header.seg;
@@ -282,7 +269,6 @@ namespace EMdasArray
                 if (fid.BaseStream.Position == fid.BaseStream.Length) break;
                 fid.Read(Bufferd, 0, (int)tam_mm);
                 header.leer_header2(fid);
-                difpage += Math.Min(tam_mm,largo*3-difpage);
                 Console.WriteLine(dif.ToString() + " " + n1.ToString());
             }
             fid.Close();
@@ -325,8 +311,6 @@ namespace EMdasArray
             header = new NodeHeader();
             long fm = get_fm(file);
             BinaryReader fid = new BinaryReader(File.OpenRead(file));
-            FileInfo fi = new FileInfo(file);
-            long n_bytes = fi.Length;
             header.leer_header(fid);
             header.f_muestreo = fm;
             long nm = header.n_muestras;
@@ -336,7 +320,6 @@ namespace EMdasArray
             byte[] Bufferd2;
             long Epoch = 10000000;
             long dtfm = header.f_muestreo*(final.ToFileTime() - inicio.ToFileTime())/Epoch;
-            long n_pag = dtfm/nm+1;
             long astrillocs = nbytes * nm * canal;
             Bufferd = new byte[astrillocs];
             Bufferd2 = new byte[astrillocs];
@@ -350,7 +333,6 @@ namespace EMdasArray
             fid = new BinaryReader(File.OpenRead(file));
             header.leer_header(fid);
             header.f_muestreo = fm;
-            long npac = 0;
             long mtg = inicio.ToFileTime();
             ini = inicio;
             fid.Read(Bufferd, 0, (int)astrillocs);
@@ -360,7 +342,6 @@ namespace EMdasArray
                 Bufferd.CopyTo(Bufferd2, 0);
                 fid.Read(Bufferd, 0, (int)astrillocs);
                 header.leer_header2(fid);
-                npac += 1;
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
                 {
                     fid.Close();

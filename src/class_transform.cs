@@ -17,9 +17,8 @@ namespace EMdasArray
         {
             //Converts GPS in decimal degres to UTM NAD84 easting and noring calues
 
-            double a, c, e, i, k, l, m, n;
+            double a, c, e, i, k, l, m;
             double c1 = Ell.c;
-            double e2 = Ell.e;
             double e3 = Ell.e2;
             double k0 = 0.9996;
             double M0, M1, M2, m3, m4, n0, nth, nd, no, md;

@@ -37,7 +37,6 @@ namespace EMdasArray
 
 
                     header.leer_header(fid);
-                    double duration = (double)header.n_muestras / (double)header.f_muestreo;
 
                     Int64 npagesI = length0 / ((Int64)header.n_muestras * (Int64)header.canales * (Int64)blength + (Int64)header_length) - 1;
                     fid.Close();
@@ -51,7 +50,7 @@ namespace EMdasArray
                     return (+1);
                 }
             }
-            catch(Exception e)
+            catch(Exception)
             {
                 return (-1);
             }
@@ -64,7 +63,6 @@ namespace EMdasArray
 
         public int copy_TSN(string file, string destino, DateTime inicio, DateTime final)
         {
-            int header_length = 32;
             int blength = 3;
             Int64 time_o;
 
@@ -73,35 +71,20 @@ namespace EMdasArray
 
          
             BinaryReader fid = new BinaryReader(File.OpenRead(file));
-            FileInfo fi2 = new FileInfo(file);
-            Int64 length2 = fi2.Length;
 
 
             header.leer_header(fid);
 
-            Int64 nP = header.n_muestras;
-            int nC = header.canales;
-            double duration = (double)header.n_muestras / (double)header.f_muestreo;
 
-            Int64 npages2 = length2 / ((Int64)header.n_muestras * (Int64)header.canales * (Int64)blength + (Int64)header_length);
             Int64 bpage = (Int64)header.n_muestras * (Int64)header.canales * (Int64)blength;
             fid.Close();
             bytepage = new byte[bpage];
 
 
-            double[,] datos = new double[nC, header.n_muestras * npages2];
-            double[] tiempo = new double[header.n_muestras * npages2];
 
-            Int64 debugeo=10000000;
 
-            Int64 time0 = inicio.ToFileTime();
             Int64 timeF = final.ToFileTime();
 
-            DateTime time1 = new DateTime(header.ano + 2000, header.mes, header.dia, header.hor, header.min, header.seg);
-            Int64 time00 = time1.ToFileTime();
-            duration = npages2 * header.n_muestras / header.f_muestreo;
-            double estimatedpages = (Int64)Math.Round((double)(time0 - time00) / debugeo) / header.n_muestras;
-            double frec = header.f_muestreo;
 
 
 
@@ -112,7 +95,6 @@ namespace EMdasArray
 
 
             time_o = inicio.ToFileTime();
-            Int64 sdf = 0;
 
 
 
@@ -123,7 +105,6 @@ namespace EMdasArray
                 header.leer_header(fid);
                 fid.Read(bytepage, 0, (int)bpage);
 
-                sdf ++;
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
                 { fid.Close(); sid.Close(); return -1; }
             }
@@ -159,7 +140,6 @@ namespace EMdasArray
 
         public int copy_substract_TSN(string file0, string file1, string destino, DateTime inicio, DateTime final)
         {
-            int header_length = 32;
             int blength = 3;
             Int64 time_o;
 
@@ -171,37 +151,23 @@ namespace EMdasArray
             header2= new TSNheader();
 
             BinaryReader fid0 = new BinaryReader(File.OpenRead(file0));
-            FileInfo fi2 = new FileInfo(file0);
-            Int64 length2 = fi2.Length;
 
 
             header.leer_header(fid0);
 
-            Int64 nP = header.n_muestras;
-            int nC = header.canales;
-            double duration = (double)header.n_muestras / (double)header.f_muestreo;
 
-            Int64 npages2 = length2 / ((Int64)header.n_muestras * (Int64)header.canales * (Int64)blength + (Int64)header_length);
             Int64 bpage = (Int64)header.n_muestras * (Int64)header.canales * (Int64)blength;
             fid0.Close();
             bytepage0 = new byte[bpage];
 
 
-            double[,] datos = new double[nC, header.n_muestras * npages2];
-            double[] tiempo = new double[header.n_muestras * npages2];
 
 
-            Int64 debugeo = 10000000;
 
-            Int64 time0 = inicio.ToFileTime();
             Int64 timeF = final.ToFileTime();
 
-            DateTime time1 = new DateTime(header.ano + 2000, header.mes, header.dia, header.hor, header.min, header.seg);
-            Int64 time00 = time1.ToFileTime();
-            duration = npages2 * header.n_muestras / header.f_muestreo;
 
 
-            Int64 npage_shift = (Int64)((Int64)Math.Round(((double)time0 - (double)time00) / debugeo) / header.n_muestras * header.f_muestreo);
 
             
 
@@ -212,7 +178,6 @@ namespace EMdasArray
 
 
             time_o = inicio.ToFileTime();
-            Int64 sdf = 0;
 
 
 
@@ -224,37 +189,23 @@ namespace EMdasArray
                 header.leer_header(fid);
                 fid.Read(bytepage0, 0, (int)bpage);
 
-                sdf++;
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
                 { fid.Close(); sid.Close(); return -1; }
             }
 
 
             BinaryReader fid0F = new BinaryReader(File.OpenRead(file1));
-            FileInfo fi21 = new FileInfo(file1);
-            Int64 length21 = fi21.Length;
 
 
             header2.leer_header(fid0F);
 
-            Int64 nP1 = header2.n_muestras;
-            int nC1 = header2.canales;
-            double duration1 = (double)header2.n_muestras / (double)header2.f_muestreo;
 
-            Int64 npages21 = length21 / ((Int64)header2.n_muestras * (Int64)header2.canales * (Int64)blength + (Int64)header_length);
             Int64 bpage1 = (Int64)header2.n_muestras * (Int64)header2.canales * (Int64)blength;
             fid0F.Close();
             bytepage1 = new byte[bpage1];
 
 
-            double[,] datos2 = new double[nC1, header2.n_muestras * npages21];
-            double[] tiempo2 = new double[header2.n_muestras * npages21];
 
-            time1 = new DateTime(header2.ano + 2000, header2.mes, header2.dia, header2.hor, header2.min, header2.seg);
-            Int64 time0F = time1.ToFileTime();
-            duration1 = npages21 * header2.n_muestras / header2.f_muestreo;
-            double estimatedpages2 = (Int64)Math.Round((double)(time0 - time0F) / debugeo) / header2.n_muestras;
-            double frec2 = header2.f_muestreo;
 
       
 
@@ -267,7 +218,6 @@ namespace EMdasArray
 
 
             time_o = inicio.ToFileTime();
-             sdf = 0;
 
 
 
@@ -279,7 +229,6 @@ namespace EMdasArray
                 header2.leer_header(fid0F);
                 fid0F.Read(bytepage1, 0, (int)bpage1);
 
-                sdf++;
                 if (fid0F.BaseStream.Position >= fid0F.BaseStream.Length)
                 { fid.Close(); fid0F.Close(); sid.Close(); return -1; }
             }
@@ -307,9 +256,8 @@ namespace EMdasArray
 
                 byte[] temparry = new byte[4];
                
-                sdf = 0;
 
-                for (sdf = 0; sdf < bpage / 3; sdf++)
+                for (Int64 sdf = 0; sdf < bpage / 3; sdf++)
                 {
                     temparry[1] = bytepage0[valu];
                     temparry[2] = bytepage0[valu+1];
@@ -366,7 +314,6 @@ namespace EMdasArray
 
         public int copy_substract_Nodes(string file0, string file1, string destino, DateTime inicio, DateTime final)
         {
-            int header_length = 32;
             int blength = 3;
             Int64 time_o;
 
@@ -378,37 +325,23 @@ namespace EMdasArray
             header2 = new TSNheader();
 
             BinaryReader fid0 = new BinaryReader(File.OpenRead(file0));
-            FileInfo fi2 = new FileInfo(file0);
-            Int64 length2 = fi2.Length;
 
 
             header.leer_header(fid0);
 
-            Int64 nP = header.n_muestras;
-            int nC = header.canales;
-            double duration = (double)header.n_muestras / (double)header.f_muestreo;
 
-            Int64 npages2 = length2 / ((Int64)header.n_muestras * (Int64)header.canales * (Int64)blength + (Int64)header_length);
             Int64 bpage = (Int64)header.n_muestras * (Int64)header.canales * (Int64)blength;
             fid0.Close();
             bytepage0 = new byte[bpage];
 
 
-            double[,] datos = new double[nC, header.n_muestras * npages2];
-            double[] tiempo = new double[header.n_muestras * npages2];
 
 
-            Int64 debugeo = 10000000;
 
-            Int64 time0 = inicio.ToFileTime();
             Int64 timeF = final.ToFileTime();
 
-            DateTime time1 = new DateTime(header.ano + 2000, header.mes, header.dia, header.hor, header.min, header.seg);
-            Int64 time00 = time1.ToFileTime();
-            duration = npages2 * header.n_muestras / header.f_muestreo;
 
 
-            Int64 npage_shift = (Int64)((Int64)Math.Round(((double)time0 - (double)time00) / debugeo) / header.n_muestras * header.f_muestreo);
 
 
 
@@ -419,7 +352,6 @@ namespace EMdasArray
 
 
             time_o = inicio.ToFileTime();
-            Int64 sdf = 0;
 
 
 
@@ -431,37 +363,23 @@ namespace EMdasArray
                 header.leer_header(fid);
                 fid.Read(bytepage0, 0, (int)bpage);
 
-                sdf++;
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
                 { fid.Close(); sid.Close(); return -1; }
             }
 
 
             BinaryReader fid0F = new BinaryReader(File.OpenRead(file1));
-            FileInfo fi21 = new FileInfo(file1);
-            Int64 length21 = fi21.Length;
 
 
             header2.leer_header(fid0F);
 
-            Int64 nP1 = header2.n_muestras;
-            int nC1 = header2.canales;
-            double duration1 = (double)header2.n_muestras / (double)header2.f_muestreo;
 
-            Int64 npages21 = length21 / ((Int64)header2.n_muestras * (Int64)header2.canales * (Int64)blength + (Int64)header_length);
             Int64 bpage1 = (Int64)header2.n_muestras * (Int64)header2.canales * (Int64)blength;
             fid0F.Close();
             bytepage1 = new byte[bpage1];
 
 
-            double[,] datos2 = new double[nC1, header2.n_muestras * npages21];
-            double[] tiempo2 = new double[header2.n_muestras * npages21];
 
-            time1 = new DateTime(header2.ano + 2000, header2.mes, header2.dia, header2.hor, header2.min, header2.seg);
-            Int64 time0F = time1.ToFileTime();
-            duration1 = npages21 * header2.n_muestras / header2.f_muestreo;
-            double estimatedpages2 = (Int64)Math.Round((double)(time0 - time0F) / debugeo) / header2.n_muestras;
-            double frec2 = header2.f_muestreo;
 
 
 
@@ -473,7 +391,6 @@ namespace EMdasArray
 
 
             time_o = inicio.ToFileTime();
-            sdf = 0;
 
 
 
@@ -485,7 +402,6 @@ namespace EMdasArray
                 header2.leer_header(fid0F);
                 fid0F.Read(bytepage1, 0, (int)bpage1);
 
-                sdf++;
                 if (fid0F.BaseStream.Position >= fid0F.BaseStream.Length)
                 { fid.Close(); fid0F.Close(); sid.Close(); return -1; }
             }
@@ -512,9 +428,8 @@ namespace EMdasArray
 
                 byte[] temparry = new byte[4];
 
-                sdf = 0;
 
-                for (sdf = 0; sdf < bpage / 3; sdf++)
+                for (Int64 sdf = 0; sdf < bpage / 3; sdf++)
                 {
                     temparry[1] = bytepage0[valu];
                     temparry[2] = bytepage0[valu + 1];
@@ -573,7 +488,6 @@ namespace EMdasArray
         public int open_TSN_all_page(string file, DateTime inicio, DateTime final)
         {
 
-            int header_length = 32;
             int blength = 3;
 
             header = new TSNheader();
@@ -584,7 +498,6 @@ namespace EMdasArray
             byte[] bytepartial = new byte[4];
 
 
-            FileInfo fi1 = new FileInfo(file);
 
 
             Form4 progreso = new Form4();
@@ -595,27 +508,19 @@ namespace EMdasArray
             Int64 time0 = inicio.ToFileTime();
             Int64 timeF = final.ToFileTime();
 
-            Int64 nP, length0, bpage;
+            Int64 nP, bpage;
             int nC;
 
 
-            length0 = fi1.Length;
 
             fid = new BinaryReader(File.OpenRead(file));
             header.leer_header(fid);
             nP = header.n_muestras;
             nC = header.canales;
-            double duration = (double)header.n_muestras / (double)header.f_muestreo;
 
-            Int64 npages0 = length0 / ((Int64)header.n_muestras * (Int64)header.canales * (Int64)blength + (Int64)header_length);
             Int64 max16 = 16777216;
 
 
-            DateTime time1 = new DateTime(header.ano + 2000, header.mes, header.dia, header.hor, header.min, header.seg);
-            Int64 time00 = time1.ToFileTime();
-            duration = npages0 * header.n_muestras / header.f_muestreo;
-            double estimatedpages = (Int64)Math.Round((double)(time0 - time00) / debugeo) / header.n_muestras;
-            double frec = header.f_muestreo;
 
 
 
@@ -664,7 +569,6 @@ namespace EMdasArray
                 header.leer_header(fid);
                 fid.Read(bytepage, 0, (int)bpage);
 
-                pager++;
 
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
                 { progreso.Close(); fid.Close(); return -1; }
@@ -680,7 +584,6 @@ namespace EMdasArray
                 for (Int64 ss = 0; ss < nP; ss++)
                 { 
                     
-                    pager = 0;
 
                     for (pager = 0; pager < nC; pager++)
                     {

@@ -9,8 +9,6 @@ namespace EMdasArray
         {
             Int32 header = 3584;
             byte[] iniciohdr = new byte[header];
-            FileInfo info = new FileInfo(file);
-            long fl = info.Length;
             FileStream miArchivo = new FileStream(file, FileMode.Open);
             BinaryReader reader = new BinaryReader(miArchivo);
 
