@@ -320,9 +320,9 @@ namespace EMdasArray
             byte[] Bufferd2;
             long Epoch = 10000000;
             long dtfm = header.f_muestreo*(final.ToFileTime() - inicio.ToFileTime())/Epoch;
-            long astrillocs = nbytes * nm * canal;
-            Bufferd = new byte[astrillocs];
-            Bufferd2 = new byte[astrillocs];
+            long tam_mm = nbytes * nm * canal;
+            Bufferd = new byte[tam_mm];
+            Bufferd2 = new byte[tam_mm];
             datos = new double[dtfm];
             tiempo = new double[dtfm];
             fid.Close();
@@ -335,12 +335,12 @@ namespace EMdasArray
             header.f_muestreo = fm;
             long mtg = inicio.ToFileTime();
             ini = inicio;
-            fid.Read(Bufferd, 0, (int)astrillocs);
+            fid.Read(Bufferd, 0, (int)tam_mm);
             header.leer_header2(fid);
             while (header.dat.ToFileTime() < mtg)
             {
                 Bufferd.CopyTo(Bufferd2, 0);
-                fid.Read(Bufferd, 0, (int)astrillocs);
+                fid.Read(Bufferd, 0, (int)tam_mm);
                 header.leer_header2(fid);
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
                 {
@@ -353,7 +353,7 @@ namespace EMdasArray
             if (dif > 0)
             {
                 long nps = header.f_muestreo * (dif / 10000000);
-                int n0 = (int)(astrillocs - nps * nbytes);
+                int n0 = (int)(tam_mm - nps * nbytes);
                 for (n = 0; n < nps; n++)
                 {
                     datos[n] = Byte24toDouble(Bufferd2[n0], Bufferd2[n0 + 1], Bufferd2[n0 + 2]);
@@ -379,7 +379,7 @@ namespace EMdasArray
                 r += n;
                 if (header.dat.ToFileTime() >= mtf) break;
                 if (fid.BaseStream.Position == fid.BaseStream.Length) break;
-                fid.Read(Bufferd, 0, (int)astrillocs);
+                fid.Read(Bufferd, 0, (int)tam_mm);
                 header.leer_header2(fid);
 
             }

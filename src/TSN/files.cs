@@ -257,7 +257,7 @@ namespace EMdasArray
                 byte[] temparry = new byte[4];
                
 
-                for (Int64 sdf = 0; sdf < bpage / 3; sdf++)
+                for (Int64 muestra = 0; muestra < bpage / 3; muestra++)
                 {
                     temparry[1] = bytepage0[valu];
                     temparry[2] = bytepage0[valu+1];
@@ -429,7 +429,7 @@ namespace EMdasArray
                 byte[] temparry = new byte[4];
 
 
-                for (Int64 sdf = 0; sdf < bpage / 3; sdf++)
+                for (Int64 muestra = 0; muestra < bpage / 3; muestra++)
                 {
                     temparry[1] = bytepage0[valu];
                     temparry[2] = bytepage0[valu + 1];
