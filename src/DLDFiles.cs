@@ -126,7 +126,7 @@ namespace EMdasArray
                 long datestart = header.dat.ToFileTime();
                 long dateend = header.dat2.ToFileTime();
                 ini = DateTime.FromFileTime(datestart);
-                long correccion = 10000000;
+                long correccion = TimeSpan.TicksPerSecond;
                 fin = DateTime.FromFileTime(dateend-correccion);
 
                 long n_pages = (n_bytes - hsize) / (nbytes * NL + h2size);
@@ -135,7 +135,7 @@ namespace EMdasArray
                 tiempo = new double[NL * n_pages];
                 largo = NL * n_pages;
                 byte[] page = fid.ReadBytes(NL * nbytes);
-                double tii = ini.ToFileTime() / 10000000;
+                double tii = ini.ToFileTime() / TimeSpan.TicksPerSecond;
                 double ts = 1.0 / header.f_muestreo;
                 int np0 = 0;
                 int paq;
@@ -153,7 +153,7 @@ namespace EMdasArray
                         }
                         datos[n + n2] = dato;
                         tiempo[n + n2] = tii + ts * (n + n2);                        
-                        np0 += 3;
+                        np0 += nbytes;
                     }
                     n += NL;
                     if (paq < n_pages - 1)
@@ -214,7 +214,6 @@ namespace EMdasArray
             byte[] Bufferd2 = new byte[tam_mm];
             fid.Close();
 
-            long Epoch = 10000000;
             fid = new BinaryReader(File.OpenRead(file));
             BinaryWriter wid = new BinaryWriter(File.Create(destino));
             header.leer_header(fid);
@@ -240,7 +239,7 @@ namespace EMdasArray
                     return -1;
                 }
             }
-            long dif = (header.dat.ToFileTime() - mtg) * header.f_muestreo / Epoch * nbytes;
+            long dif = (header.dat.ToFileTime() - mtg) * header.f_muestreo / TimeSpan.TicksPerSecond * nbytes;
 
             long n1 = nm * nbytes - dif;
 
@@ -318,8 +317,7 @@ namespace EMdasArray
 
             byte[] Bufferd;
             byte[] Bufferd2;
-            long Epoch = 10000000;
-            long dtfm = header.f_muestreo*(final.ToFileTime() - inicio.ToFileTime())/Epoch;
+            long dtfm = header.f_muestreo*(final.ToFileTime() - inicio.ToFileTime())/TimeSpan.TicksPerSecond;
             long tam_mm = nbytes * nm * canal;
             Bufferd = new byte[tam_mm];
             Bufferd2 = new byte[tam_mm];
@@ -328,7 +326,7 @@ namespace EMdasArray
             fid.Close();
 
             long ti = inicio.ToFileTime();
-            double tii = ti / Epoch;
+            double tii = ti / TimeSpan.TicksPerSecond;
             double ts = 1.0 / header.f_muestreo;
             fid = new BinaryReader(File.OpenRead(file));
             header.leer_header(fid);
@@ -352,13 +350,13 @@ namespace EMdasArray
             int r = 0;
             if (dif > 0)
             {
-                long nps = header.f_muestreo * (dif / 10000000);
+                long nps = header.f_muestreo * (dif / TimeSpan.TicksPerSecond);
                 int n0 = (int)(tam_mm - nps * nbytes);
                 for (n = 0; n < nps; n++)
                 {
                     datos[n] = Byte24toDouble(Bufferd2[n0], Bufferd2[n0 + 1], Bufferd2[n0 + 2]);
                     tiempo[n] = tii + ts * n;
-                    n0 += 3;
+                    n0 += nbytes;
                 }
                 r = (int)nps;
             }
@@ -374,7 +372,7 @@ namespace EMdasArray
                 {
                     datos[r + n] = Byte24toDouble(Bufferd[n0], Bufferd[n0 + 1], Bufferd[n0 + 2]);
                     tiempo[r + n] = tii + ts * (r + n);
-                    n0 += 3;
+                    n0 += nbytes;
                 }
                 r += n;
                 if (header.dat.ToFileTime() >= mtf) break;

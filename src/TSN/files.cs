@@ -42,7 +42,7 @@ namespace EMdasArray
                     fid.Close();
 
                     Int64 time0RAW = (Int64)header.dat.ToFileTime();
-                    Int64 timeFRAW = (Int64)(time0RAW + npagesI * (Int64)header.n_muestras / header.f_muestreo * Math.Pow(10, 7));
+                    Int64 timeFRAW = (Int64)(time0RAW + npagesI * header.n_muestras / header.f_muestreo * TimeSpan.TicksPerSecond);
                     ini = DateTime.FromFileTime(time0RAW);
                     fin = DateTime.FromFileTime(timeFRAW);
 
@@ -257,7 +257,7 @@ namespace EMdasArray
                 byte[] temparry = new byte[4];
                
 
-                for (Int64 muestra = 0; muestra < bpage / 3; muestra++)
+                for (Int64 muestra = 0; muestra < bpage / blength; muestra++)
                 {
                     temparry[1] = bytepage0[valu];
                     temparry[2] = bytepage0[valu+1];
@@ -278,7 +278,7 @@ namespace EMdasArray
                     bufferedpage[1 + valu] = temparry[2];
                     bufferedpage[2 + valu] = temparry[3];
 
-                    valu = valu + 3;
+                    valu = valu + blength;
 
 
                 }
@@ -429,7 +429,7 @@ namespace EMdasArray
                 byte[] temparry = new byte[4];
 
 
-                for (Int64 muestra = 0; muestra < bpage / 3; muestra++)
+                for (Int64 muestra = 0; muestra < bpage / blength; muestra++)
                 {
                     temparry[1] = bytepage0[valu];
                     temparry[2] = bytepage0[valu + 1];
@@ -450,7 +450,7 @@ namespace EMdasArray
                     bufferedpage[1 + valu] = temparry[2];
                     bufferedpage[2 + valu] = temparry[3];
 
-                    valu = valu + 3;
+                    valu = valu + blength;
 
 
                 }
@@ -503,7 +503,6 @@ namespace EMdasArray
             Form4 progreso = new Form4();
 
 
-            Int64 debugeo = 10000000;
 
             Int64 time0 = inicio.ToFileTime();
             Int64 timeF = final.ToFileTime();
@@ -535,7 +534,7 @@ namespace EMdasArray
              timeF = final.ToFileTime();
 
 
-            Int64 n_paginas = (timeF - time0) / debugeo;
+            Int64 n_paginas = (timeF - time0) / TimeSpan.TicksPerSecond;
             
 
 
@@ -552,7 +551,7 @@ namespace EMdasArray
 
 
             double coord = 1.0 / header.f_muestreo;
-            double tiempocoord = Math.Round((double)time0 / (double)debugeo);
+            double tiempocoord = Math.Round((double)time0 / TimeSpan.TicksPerSecond);
 
 
 
