@@ -38,10 +38,10 @@ namespace EMdasArray
 
                     header.leer_header(fid);
 
-                    Int64 npagesI = length0 / ((Int64)header.n_muestras * (Int64)header.canales * (Int64)blength + (Int64)header_length) - 1;
+                    Int64 npagesI = length0 / (header.n_muestras * header.canales * blength + header_length) - 1;
                     fid.Close();
 
-                    Int64 time0RAW = (Int64)header.dat.ToFileTime();
+                    Int64 time0RAW = header.dat.ToFileTime();
                     Int64 timeFRAW = (Int64)(time0RAW + npagesI * header.n_muestras / header.f_muestreo * TimeSpan.TicksPerSecond);
                     ini = DateTime.FromFileTime(time0RAW);
                     fin = DateTime.FromFileTime(timeFRAW);
@@ -76,7 +76,7 @@ namespace EMdasArray
             header.leer_header(fid);
 
 
-            Int64 bpage = (Int64)header.n_muestras * (Int64)header.canales * (Int64)blength;
+            Int64 bpage = header.n_muestras * header.canales * blength;
             fid.Close();
             bytepage = new byte[bpage];
 
@@ -156,7 +156,7 @@ namespace EMdasArray
             header.leer_header(fid0);
 
 
-            Int64 bpage = (Int64)header.n_muestras * (Int64)header.canales * (Int64)blength;
+            Int64 bpage = header.n_muestras * header.canales * blength;
             fid0.Close();
             bytepage0 = new byte[bpage];
 
@@ -200,7 +200,7 @@ namespace EMdasArray
             header2.leer_header(fid0F);
 
 
-            Int64 bpage1 = (Int64)header2.n_muestras * (Int64)header2.canales * (Int64)blength;
+            Int64 bpage1 = header2.n_muestras * header2.canales * blength;
             fid0F.Close();
             bytepage1 = new byte[bpage1];
 
@@ -330,7 +330,7 @@ namespace EMdasArray
             header.leer_header(fid0);
 
 
-            Int64 bpage = (Int64)header.n_muestras * (Int64)header.canales * (Int64)blength;
+            Int64 bpage = header.n_muestras * header.canales * blength;
             fid0.Close();
             bytepage0 = new byte[bpage];
 
@@ -374,7 +374,7 @@ namespace EMdasArray
             header2.leer_header(fid0F);
 
 
-            Int64 bpage1 = (Int64)header2.n_muestras * (Int64)header2.canales * (Int64)blength;
+            Int64 bpage1 = header2.n_muestras * header2.canales * blength;
             fid0F.Close();
             bytepage1 = new byte[bpage1];
 
@@ -525,7 +525,7 @@ namespace EMdasArray
 
 
 
-            bpage = (Int64)header.n_muestras * (Int64)header.canales * (Int64)blength;
+            bpage = header.n_muestras * header.canales * blength;
             bytepage = new byte[bpage];
 
 
@@ -576,7 +576,7 @@ namespace EMdasArray
             Console.WriteLine(clear.ToString());
             while (header.dat.ToFileTime() <= timeF)
             {
-                progreso.setProgress((double)clear / (double)(header.n_muestras * (n_paginas + 1)));
+                progreso.setProgress((double)clear / (header.n_muestras * (n_paginas + 1)));
 
                 Int64 muestraG = 0;
 
@@ -596,11 +596,11 @@ namespace EMdasArray
 
                         if (bytepartial[2] >= 128)
                         {
-                            datos[pager, clear] = (double)((Int64)(-max16) + (Int64)BitConverter.ToInt32(bytepartial, 0));
+                            datos[pager, clear] = -max16 + BitConverter.ToInt32(bytepartial, 0);
                         }
                         else
                         {
-                            datos[pager, clear] = (double)(Int64)(BitConverter.ToInt32(bytepartial, 0));
+                            datos[pager, clear] = BitConverter.ToInt32(bytepartial, 0);
                         }
 
 
@@ -694,27 +694,27 @@ namespace EMdasArray
 
         void arr2header(byte[] arr)
         {
-            seg = (int)arr[0];
-            min = (int)arr[1];
-            hor = (int)arr[2];
-            dia = (int)arr[3];
-            mes = (int)arr[4];
-            ano = (int)arr[5];
+            seg = arr[0];
+            min = arr[1];
+            hor = arr[2];
+            dia = arr[3];
+            mes = arr[4];
+            ano = arr[5];
             dat = new DateTime(ano + 2000, mes, dia, hor, min, seg);
 
 
-            serie = (int)(Int64)arr[8] + (int)(Int64)arr[9] * 256;
-            n_muestras = (Int64)arr[10] + (Int64)arr[11] * 256;
+            serie = arr[8] + arr[9] * 256;
+            n_muestras = arr[10] + arr[11] * 256;
 
-            canales = (int)arr[12];
-            TG = (int)arr[13];
-            ST = (int)arr[14];
-            SA = (int)arr[15];
-            Flag = (int)arr[16];
-            BY = (int)arr[17];
-            f_muestreo = (double)arr[18] + (double)arr[19] * 256;
-            CK = (int)arr[21];
-            TE = (int)arr[22] + (int)arr[23] * 256 + (int)arr[24] * 256 * 256;
+            canales = arr[12];
+            TG = arr[13];
+            ST = arr[14];
+            SA = arr[15];
+            Flag = arr[16];
+            BY = arr[17];
+            f_muestreo = arr[18] + arr[19] * 256;
+            CK = arr[21];
+            TE = arr[22] + arr[23] * 256 + arr[24] * 256 * 256;
 
         }
 
