@@ -555,7 +555,7 @@ namespace EMdasArray
 
 
 
-            Int64 pager = 0;
+            Int64 canal = 0;
 
             progreso.Show();
 
@@ -572,11 +572,11 @@ namespace EMdasArray
                 if (fid.BaseStream.Position >= fid.BaseStream.Length)
                 { progreso.Close(); fid.Close(); return -1; }
             }
-            Int64 clear = 0;
-            Console.WriteLine(clear.ToString());
+            Int64 muestra = 0;
+            Console.WriteLine(muestra.ToString());
             while (header.dat.ToFileTime() <= timeF)
             {
-                progreso.setProgress((double)clear / (header.n_muestras * (n_paginas + 1)));
+                progreso.setProgress((double)muestra / (header.n_muestras * (n_paginas + 1)));
 
                 Int64 muestraG = 0;
 
@@ -584,7 +584,7 @@ namespace EMdasArray
                 { 
                     
 
-                    for (pager = 0; pager < nC; pager++)
+                    for (canal = 0; canal < nC; canal++)
                     {
                         bytepartial[3] = 0;
                         bytepartial[0] = bytepage[muestraG];
@@ -596,21 +596,21 @@ namespace EMdasArray
 
                         if (bytepartial[2] >= 128)
                         {
-                            datos[pager, clear] = -max16 + BitConverter.ToInt32(bytepartial, 0);
+                            datos[canal, muestra] = -max16 + BitConverter.ToInt32(bytepartial, 0);
                         }
                         else
                         {
-                            datos[pager, clear] = BitConverter.ToInt32(bytepartial, 0);
+                            datos[canal, muestra] = BitConverter.ToInt32(bytepartial, 0);
                         }
 
 
                     }
-                    if (clear > 0)
-                    { tiempo[clear] = tiempo[clear - 1] + coord; }
+                    if (muestra > 0)
+                    { tiempo[muestra] = tiempo[muestra - 1] + coord; }
                     else
-                    { tiempo[clear] = tiempocoord; }
+                    { tiempo[muestra] = tiempocoord; }
 
-                    clear++;
+                    muestra++;
 
 
 
@@ -629,7 +629,7 @@ namespace EMdasArray
 
             }
 
-            Console.WriteLine(clear.ToString());
+            Console.WriteLine(muestra.ToString());
 
             progreso.Close();
 
