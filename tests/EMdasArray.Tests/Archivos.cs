@@ -7,7 +7,7 @@ using Xunit;
 
 namespace EMdasArray.Tests
 {
-    //Escribe archivos de prueba con los formatos de ../shared/JOBS.md en una carpeta temporal
+    //Escribe archivos de prueba TSN y DLD, con los formatos que leen TSNFiles y DLDFiles, en una carpeta temporal
     static class Archivos
     {
         static readonly string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "EMdasArray-" + Guid.NewGuid())).FullName;
