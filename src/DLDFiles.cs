@@ -243,8 +243,7 @@ namespace EMdasArray
 
             long n1 = nm * nbytes - dif;
 
-            DateTime tf = final;
-            long mtf = tf.ToFileTime();
+            long mtf = final.ToFileTime();
             while (header.dat.ToFileTime() < mtf)
             {      
                 tsn_header.seg = header.seg;
@@ -361,8 +360,7 @@ namespace EMdasArray
                 r = (int)nps;
             }
 
-            DateTime tf = final;
-            long mtf = tf.ToFileTime();
+            long mtf = final.ToFileTime();
             while (header.dat.ToFileTime() <= mtf)
             {                
                 int n0 = 0;
